@@ -97,10 +97,10 @@ namespace Verbs_Checker
                 {
                     if (verbs[i, 0].ToLower().Contains(searchTB.Text.ToLower()) || verbs[i, 1].ToLower().Contains(searchTB.Text.ToLower()) || verbs[i, 2].ToLower().Contains(searchTB.Text.ToLower()) || verbs[i, 3].ToLower().Contains(searchTB.Text.ToLower()))
                     {
-                            verbsLV.Items.Add(verbs[i, 0]);
-                            verbsLV.Items[verbsLV.Items.Count - 1].SubItems.Add(verbs[i, 1]);
-                            verbsLV.Items[verbsLV.Items.Count - 1].SubItems.Add(verbs[i, 2]);
-                            verbsLV.Items[verbsLV.Items.Count - 1].SubItems.Add(verbs[i, 3]);
+                            ListViewItem item = verbsLV.Items.Add(verbs[i, 0]);
+                            item.SubItems.Add(verbs[i, 1]);
+                            item.SubItems.Add(verbs[i, 2]);
+                            item.SubItems.Add(verbs[i, 3]);
                     }
                 }
             }
@@ -144,10 +144,10 @@ namespace Verbs_Checker
             verbsLV.Items.Clear();
             for (int i = 0; i < verbsLength; i++)
             {
-                verbsLV.Items.Add(verbs[i, 0]);
-                verbsLV.Items[i].SubItems.Add(verbs[i, 1]);
-                verbsLV.Items[i].SubItems.Add(verbs[i, 2]);
-                verbsLV.Items[i].SubItems.Add(verbs[i, 3]);
+                ListViewItem item = verbsLV.Items.Add(verbs[i, 0]);
+                item.SubItems.Add(verbs[i, 1]);
+                item.SubItems.Add(verbs[i, 2]);
+                item.SubItems.Add(verbs[i, 3]);
             }
         }
     }
