@@ -105,7 +105,7 @@ namespace Verbs_Checker
         {
             downloadB.Enabled = false;
             label2.Visible = true;
-            string baseUrl = "https://dl.dropboxusercontent.com/s/SHARE_ID/";
+            string baseUrl = Environment.GetEnvironmentVariable("VERBS_BASE_URL") ?? "https://dl.dropboxusercontent.com/s/SHARE_ID/";
             string fileName = "VerbsList.xml";
             string downloadUrl = null;
             downloadUrl = baseUrl + fileName;
@@ -114,8 +114,9 @@ namespace Verbs_Checker
             downloadVerbs.DownloadFile(downloadUrl, fileName);
             string rutaOrigen = Path.Combine(Application.StartupPath, "VerbsList.xml");
             string rutaDestino = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/GarreTor Apps/Verbs Checker/Verbs/VerbsList.xml";
-            // File.Move throws if the destination file already exists or the Verbs folder is
-            // missing.
+            // File.Move throws if the destination file already exists, so an older list is
+            // deleted first. It still throws if the Verbs folder is missing.
+            File.Delete(rutaDestino);
             File.Move(rutaOrigen, rutaDestino);
             // Same flag mapping as in exitLabel_Click.
             if (checkBox1.Checked)
