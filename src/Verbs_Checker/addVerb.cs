@@ -291,9 +291,9 @@ namespace Verbs_Checker
                     selected = verbsLV.SelectedItems[0];
                     foreach (XmlNode verb in verbos)
                     {
-                        // Only the infinitive is compared here, so the first verb whose infinitive
-                        // equals the selected row's is the one rewritten.
-                        if (verb.SelectSingleNode("infinitive").InnerText == selected.Text)
+                        // All four fields are compared, as in delete_Click, so a verb that shares
+                        // its infinitive with another is told apart.
+                        if (verb.SelectSingleNode("infinitive").InnerText == selected.Text && verb.SelectSingleNode("past").InnerText == selected.SubItems[1].Text && verb.SelectSingleNode("participle").InnerText == selected.SubItems[2].Text && verb.SelectSingleNode("meaning").InnerText == selected.SubItems[3].Text)
                         {
                             verb.SelectSingleNode("infinitive").InnerText = infinitiveBox.Text;
                             verb.SelectSingleNode("past").InnerText = pastBox.Text;
