@@ -99,7 +99,7 @@ namespace Verbs_Checker
 
         /// <summary>
         /// DownloadFile is synchronous, so the dialog does not respond until the whole file has
-        /// arrived or the call throws.
+        /// arrived or the call fails.
         /// </summary>
         private void downloadB_Click(object sender, EventArgs e)
         {
@@ -109,9 +109,19 @@ namespace Verbs_Checker
             string fileName = "VerbsList.xml";
             string downloadUrl = null;
             downloadUrl = baseUrl + fileName;
-            // A bare file name saves into the current working directory. The move below reads from
-            // Application.StartupPath, so the two folders must be the same.
-            downloadVerbs.DownloadFile(downloadUrl, fileName);
+            // Saved in Application.StartupPath, where the move below reads it, whatever the working
+            // directory. A failed download leaves the dialog open for another try or "No, thanks".
+            try
+            {
+                downloadVerbs.DownloadFile(downloadUrl, Path.Combine(Application.StartupPath, fileName));
+            }
+            catch (WebException ex)
+            {
+                MessageBox.Show(ex.Message, Text);
+                label2.Visible = false;
+                downloadB.Enabled = true;
+                return;
+            }
             string rutaOrigen = Path.Combine(Application.StartupPath, "VerbsList.xml");
             string rutaDestino = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/GarreTor Apps/Verbs Checker/Verbs/VerbsList.xml";
             // File.Move throws if the destination file already exists, so an older list is
