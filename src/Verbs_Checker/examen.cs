@@ -344,7 +344,7 @@ namespace Verbs_Checker
                 //Verbos infinitivos
                 if (userVerbs[i, 0].Contains("/"))
                 {
-                    if (!verbsLV.Items[i].Text.Contains("/") && verbsLV.Items[i].SubItems[2].Text.Trim() != "")
+                    if (!verbsLV.Items[i].Text.Contains("/") && verbsLV.Items[i].Text.Trim() != "")
                     {
                         splittedInfinitive = userVerbs[i, 0].Split('/');
 
@@ -381,7 +381,7 @@ namespace Verbs_Checker
                 //Verbos pasado
                 if (userVerbs[i, 1].Contains("/"))
                 {
-                    if (!verbsLV.Items[i].SubItems[1].Text.Contains("/") && verbsLV.Items[i].SubItems[2].Text.Trim() != "")
+                    if (!verbsLV.Items[i].SubItems[1].Text.Contains("/") && verbsLV.Items[i].SubItems[1].Text.Trim() != "")
                     {
                         splittedPast = userVerbs[i, 1].Split('/');
 
@@ -446,7 +446,7 @@ namespace Verbs_Checker
                 //Significado
                 if (userVerbs[i, 3].Contains(", "))
                 {
-                    if (!verbsLV.Items[i].SubItems[3].Text.ToLower().Contains(", ") && verbsLV.Items[i].SubItems[2].Text.Trim() != "")
+                    if (!verbsLV.Items[i].SubItems[3].Text.ToLower().Contains(", ") && verbsLV.Items[i].SubItems[3].Text.Trim() != "")
                     {
                         splittedMeaning = userVerbs[i, 3].Split(',');
 
@@ -460,10 +460,10 @@ namespace Verbs_Checker
                     {
                         splittedMeaning = userVerbs[i, 3].Split(',');
 
-                        // A meaning that gives both alternatives must use a comma with no space
-                        // after it, in either order, because the user's spaces are stripped first.
-                        if (verbsLV.Items[i].SubItems[3].Text.ToLower().Replace(" ", "") == splittedMeaning[0].ToLower().Trim() + ',' + splittedMeaning[1].ToLower().Trim() ||
-                            verbsLV.Items[i].SubItems[3].Text.ToLower().Replace(" ", "") == splittedMeaning[1].ToLower().Trim() + ',' + splittedMeaning[0].ToLower().Trim())
+                        // Both alternatives match in either order. Spaces are removed on both
+                        // sides, so alternatives of several words match too.
+                        if (verbsLV.Items[i].SubItems[3].Text.ToLower().Replace(" ", "") == splittedMeaning[0].ToLower().Replace(" ", "") + ',' + splittedMeaning[1].ToLower().Replace(" ", "") ||
+                            verbsLV.Items[i].SubItems[3].Text.ToLower().Replace(" ", "") == splittedMeaning[1].ToLower().Replace(" ", "") + ',' + splittedMeaning[0].ToLower().Replace(" ", ""))
                         {
                             puntos++;
                         }

@@ -84,11 +84,11 @@ namespace Verbs_Checker
 
         /// <summary>
         /// Case-insensitive substring match on any of the four columns. For example, "GO" matches
-        /// "go", "gone" and "forgot". Empty text leaves the list as it is.
+        /// "go", "gone" and "forgot". Empty text, or the "Search..." hint, leaves the list as it is.
         /// </summary>
         private void searchB_Click(object sender, EventArgs e)
         {
-            if (searchTB.Text != "")
+            if (searchTB.Text != "" && searchTB.Text != "Search...")
             {
                 verbsLV.Items.Clear();
                 // Every row below verbsLength must have all four fields set, because each one is
