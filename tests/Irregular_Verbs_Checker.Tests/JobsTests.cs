@@ -150,13 +150,35 @@ namespace Irregular_Verbs_Checker.Tests
         public void Download_BringsTheListWhichFormLoads_AndReplacesItTheNextTime()
         {
             string shipped = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../src/Verbs_Checker/Verbs/"));
-            Environment.SetEnvironmentVariable("VERBS_BASE_URL", new Uri(shipped).AbsoluteUri);
-            // The download lands in the working folder and is moved from the start folder.
-            Environment.CurrentDirectory = Application.StartupPath;
+            // Started from another folder than the program's own.
+            Environment.CurrentDirectory = Path.GetTempPath();
             string ruta = carpeta + "/Verbs/VerbsList.xml";
             Form1 form;
 
-            Assert.True(StartAnswering(offer => offer.downloadB.PerformClick(), out form));
+            // A failed download is told in a message and the button can be pressed again.
+            bool told = false;
+            Assert.True(StartAnswering(offer =>
+            {
+                Environment.SetEnvironmentVariable("VERBS_BASE_URL", new Uri(shipped + "missing/").AbsoluteUri);
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    Form message = Application.OpenForms.Cast<Form>().Last();
+                    if (message != offer)
+                    {
+                        timer.Stop();
+                        told = true;
+                        message.Close();
+                    }
+                };
+                timer.Start();
+                offer.downloadB.PerformClick();
+                timer.Dispose();
+                Assert.True(offer.downloadB.Enabled);
+                Environment.SetEnvironmentVariable("VERBS_BASE_URL", new Uri(shipped).AbsoluteUri);
+                offer.downloadB.PerformClick();
+            }, out form));
+            Assert.True(told);
             Assert.Equal(File.ReadAllText(shipped + "VerbsList.xml"), File.ReadAllText(ruta));
             Assert.Equal("Default Verbs File: " + ruta + "\nDownload at startup: true\n", Config().Replace("\r", ""));
             Assert.Equal(VerbCount(ruta), form.verbsLength);
@@ -224,20 +246,20 @@ namespace Irregular_Verbs_Checker.Tests
         }
 
         [Fact]
-        public void EditVerb_RewritesTheSelectedVerb()
+        public void EditVerb_RewritesTheSelectedVerbOfTwoWithOneInfinitive()
         {
-            string ruta = Setup(Verbs("go|went|gone|ir", "be|was/were|been|ser, estar"));
+            string ruta = Setup(Verbs("lie|lay|lain|yacer", "lie|lied|lied|mentir"));
             Form1 form = Start();
             addVerb add = OpenAddVerb(form);
             add.verbsLV.Items[1].Selected = true;
             add.edit.PerformClick();
-            Assert.Equal("was/were", add.pastBox.Text);
-            add.meaningBox.Text = "estar";
+            Assert.Equal("lied", add.pastBox.Text);
+            add.meaningBox.Text = "mentir, engañar";
             add.add.PerformClick();
 
-            Assert.Equal(new[] { "go|went|gone|ir", "be|was/were|been|estar" }, Rows(add.verbsLV));
+            Assert.Equal(new[] { "lie|lay|lain|yacer", "lie|lied|lied|mentir, engañar" }, Rows(add.verbsLV));
             Assert.Equal(2, VerbCount(ruta));
-            Assert.Equal("estar", form.verbs[1, 3]);
+            Assert.Equal("mentir, engañar", form.verbs[1, 3]);
         }
 
         [Fact]
