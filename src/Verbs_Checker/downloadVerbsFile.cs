@@ -109,11 +109,12 @@ namespace Verbs_Checker
             string fileName = "VerbsList.xml";
             string downloadUrl = null;
             downloadUrl = baseUrl + fileName;
-            // Saved in Application.StartupPath, where the move below reads it, whatever the working
-            // directory. A failed download leaves the dialog open for another try or "No, thanks".
+            string rutaOrigen = Path.Combine(Application.StartupPath, "VerbsList.xml");
+            // Saved at rutaOrigen, where the move below reads it, whatever the working directory. A
+            // failed download leaves the dialog open for another try or "No, thanks".
             try
             {
-                downloadVerbs.DownloadFile(downloadUrl, Path.Combine(Application.StartupPath, fileName));
+                downloadVerbs.DownloadFile(downloadUrl, rutaOrigen);
             }
             catch (WebException ex)
             {
@@ -122,7 +123,6 @@ namespace Verbs_Checker
                 downloadB.Enabled = true;
                 return;
             }
-            string rutaOrigen = Path.Combine(Application.StartupPath, "VerbsList.xml");
             string rutaDestino = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/GarreTor Apps/Verbs Checker/Verbs/VerbsList.xml";
             // File.Move throws if the destination file already exists, so an older list is
             // deleted first. It still throws if the Verbs folder is missing.
