@@ -68,25 +68,37 @@ namespace Irregular_Verbs_Checker.Tests
         }
 
         /// <summary>
+        /// Runs modal and answers with act the window that find gives while it runs; says whether
+        /// that window came.
+        /// </summary>
+        static bool Answering<T>(Action modal, Func<T> find, Action<T> act) where T : Form
+        {
+            bool came = false;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T window = find();
+                if (window != null)
+                {
+                    timer.Stop();
+                    came = true;
+                    act(window);
+                }
+            };
+            timer.Start();
+            modal();
+            timer.Dispose();
+            return came;
+        }
+
+        /// <summary>
         /// Starts Form1 and answers its download offer with act; says whether the offer came.
         /// </summary>
         static bool StartAnswering(Action<downloadVerbsFile> act, out Form1 form)
         {
-            bool offered = false;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                downloadVerbsFile offer = Application.OpenForms.OfType<downloadVerbsFile>().FirstOrDefault();
-                if (offer != null)
-                {
-                    timer.Stop();
-                    offered = true;
-                    act(offer);
-                }
-            };
-            timer.Start();
-            form = Start();
-            timer.Dispose();
+            Form1 started = null;
+            bool offered = Answering(() => started = Start(), () => Application.OpenForms.OfType<downloadVerbsFile>().FirstOrDefault(), act);
+            form = started;
             return offered;
         }
 
@@ -160,20 +172,7 @@ namespace Irregular_Verbs_Checker.Tests
             Assert.True(StartAnswering(offer =>
             {
                 Environment.SetEnvironmentVariable("VERBS_BASE_URL", new Uri(shipped + "missing/").AbsoluteUri);
-                Timer timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    Form message = Application.OpenForms.Cast<Form>().Last();
-                    if (message != offer)
-                    {
-                        timer.Stop();
-                        told = true;
-                        message.Close();
-                    }
-                };
-                timer.Start();
-                offer.downloadB.PerformClick();
-                timer.Dispose();
+                told = Answering(offer.downloadB.PerformClick, () => Application.OpenForms.Cast<Form>().LastOrDefault(f => f != offer && f.Text == offer.Text), message => message.Close());
                 Assert.True(offer.downloadB.Enabled);
                 Environment.SetEnvironmentVariable("VERBS_BASE_URL", new Uri(shipped).AbsoluteUri);
                 offer.downloadB.PerformClick();
