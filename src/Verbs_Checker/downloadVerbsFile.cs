@@ -107,9 +107,8 @@ namespace Verbs_Checker
             label2.Visible = true;
             string baseUrl = Environment.GetEnvironmentVariable("VERBS_BASE_URL") ?? "https://dl.dropboxusercontent.com/s/SHARE_ID/";
             string fileName = "VerbsList.xml";
-            string downloadUrl = null;
-            downloadUrl = baseUrl + fileName;
-            string rutaOrigen = Path.Combine(Application.StartupPath, "VerbsList.xml");
+            string downloadUrl = baseUrl + fileName;
+            string rutaOrigen = Path.Combine(Application.StartupPath, fileName);
             // Saved at rutaOrigen, where the move below reads it, whatever the working directory. A
             // failed download leaves the dialog open for another try or "No, thanks".
             try
