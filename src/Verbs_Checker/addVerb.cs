@@ -209,7 +209,6 @@ namespace Verbs_Checker
             meaningBox.ForeColor = Color.Black;
             XmlDocument doc = new XmlDocument();
             doc.Load(ruta);
-            XmlElement root = doc.DocumentElement;
             XmlNodeList verbos = doc.SelectNodes("verbs/verb");
             ListViewItem selected = new ListViewItem();
             if (verbsLV.SelectedItems.Count != 0)
@@ -261,7 +260,7 @@ namespace Verbs_Checker
                 XmlDocument doc = new XmlDocument();
                 doc.Load(ruta);
                 XmlNode verb = doc.CreateElement("verb");
-                XmlElement infinitive = doc.CreateElement("infinitive"); ;
+                XmlElement infinitive = doc.CreateElement("infinitive");
                 infinitive.InnerText = infinitiveBox.Text;
                 verb.AppendChild(infinitive);
                 XmlElement past = doc.CreateElement("past");
@@ -283,7 +282,6 @@ namespace Verbs_Checker
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(ruta);
-                XmlElement root = doc.DocumentElement;
                 XmlNodeList verbos = doc.SelectNodes("verbs/verb");
                 ListViewItem selected = new ListViewItem();
                 if (verbsLV.SelectedItems.Count != 0)
