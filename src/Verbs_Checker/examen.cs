@@ -16,24 +16,24 @@ namespace Verbs_Checker
         public string ruta;
         public int verbsLength;
         public int numeroVerbosExamen;
-        public TextBox infinitiveBox = new TextBox { };
-        public TextBox pastBox = new TextBox { };
-        public TextBox participleBox = new TextBox { };
-        public TextBox meaningBox = new TextBox { };
-        public ListView verbsLV = new ListView { };
-        public Button startTest = new Button { };
-        public Button endTest = new Button { };
-        public NumericUpDown numeroVerbosTest = new NumericUpDown { };
-        public Label label1 = new Label { };
+        public TextBox infinitiveBox = new TextBox();
+        public TextBox pastBox = new TextBox();
+        public TextBox participleBox = new TextBox();
+        public TextBox meaningBox = new TextBox();
+        public ListView verbsLV = new ListView();
+        public Button startTest = new Button();
+        public Button endTest = new Button();
+        public NumericUpDown numeroVerbosTest = new NumericUpDown();
+        public Label label1 = new Label();
         public string[,] verbs = new string[300, 4];
         /// <summary>
         /// Sized for 300 verbs. A test with more rows than this would go past the end of the array.
         /// </summary>
         public string[,] userVerbs = new string[300, 4];
-        public List<int> allTestVerbs = new List<int> { };
-        public Random randomNumber = new Random { };
-        public Label label2 = new Label { };
-        public ProgressBar progressBar = new ProgressBar { };
+        public List<int> allTestVerbs = new List<int>();
+        public Random randomNumber = new Random();
+        public Label label2 = new Label();
+        public ProgressBar progressBar = new ProgressBar();
         System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(Form1));
         public examen(string path, string[,] verbos, int numeroVerbos)
         {
